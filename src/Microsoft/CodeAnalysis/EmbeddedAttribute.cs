@@ -1,0 +1,9 @@
+namespace Microsoft.CodeAnalysis
+{
+    /// <summary>
+    /// An empty marker attribute; its presence alone is what matters.
+    /// </summary>
+    internal sealed class EmbeddedAttribute : global::System.Attribute
+    {
+    }
+}
