@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using DiffMatchPatch;
 
 namespace Plgn_DiffMatchPatch_Object.Work
 {
@@ -12,7 +13,7 @@ namespace Plgn_DiffMatchPatch_Object.Work
             // A fresh diff_match_patch per call keeps settings from one call out of the next, so
             // calls do not share state.
             diff_match_patch DMP = new diff_match_patch();
-            List<Diff> diffs = DiffMain(path1, path2, DMP);
+            List<DiffMatchPatch.Diff> diffs = DiffMain(path1, path2, DMP);
 
             string resultado = DMP.diff_prettyHtml(diffs);
             return resultado;
@@ -21,7 +22,7 @@ namespace Plgn_DiffMatchPatch_Object.Work
         public static string DiffClenupSemantic(string path1, string path2)
         {
             diff_match_patch DMP = new diff_match_patch();
-            List<Diff> diffs = DiffMain(path1, path2, DMP);
+            List<DiffMatchPatch.Diff> diffs = DiffMain(path1, path2, DMP);
 
             // The cleanup rewrites the list in place, so it must run after the diff and before the
             // HTML is built.
@@ -36,7 +37,7 @@ namespace Plgn_DiffMatchPatch_Object.Work
             // The edit cost is set before the diff and the cleanup run; 4 matches the default the
             // activity offers.
             DMP.Diff_EditCost = editCost;
-            List<Diff> diffs = DiffMain(path1, path2, DMP);
+            List<DiffMatchPatch.Diff> diffs = DiffMain(path1, path2, DMP);
 
             DMP.diff_cleanupEfficiency(diffs);
             string resultado = DMP.diff_prettyHtml(diffs);
@@ -79,13 +80,13 @@ namespace Plgn_DiffMatchPatch_Object.Work
         /// Both files are read whole with the default encoding detection of File.ReadAllText; a
         /// missing file throws here.
         /// </summary>
-        private static List<Diff> DiffMain(string path1, string path2, diff_match_patch dmp)
+        private static List<DiffMatchPatch.Diff> DiffMain(string path1, string path2, diff_match_patch dmp)
         {
             //Obtener el texto de los dos archivos
             string texto1 = File.ReadAllText(path1);
             string texto2 = File.ReadAllText(path2);
             //Compara los textos y los guarda en la lista
-            List<Diff> diffs = dmp.diff_main(texto1, texto2);
+            List<DiffMatchPatch.Diff> diffs = dmp.diff_main(texto1, texto2);
             return diffs;
 
         }

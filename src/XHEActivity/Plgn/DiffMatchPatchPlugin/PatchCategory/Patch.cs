@@ -2,6 +2,7 @@ using System.Activities;
 using System.ComponentModel.Composition;
 
 using System.IO;
+using Plgn_DiffMatchPatch_Object;
 using Plgn_DiffMatchPatch_Object.Work;
 
 using XHEPluginsCommon.Attributes;
