@@ -15,8 +15,7 @@ namespace Plgn_DiffMatchPatch_Object.Work
             diff_match_patch DMP = new diff_match_patch();
             List<DiffMatchPatch.Diff> diffs = DiffMain(path1, path2, DMP);
 
-            string resultado = DMP.diff_prettyHtml(diffs);
-            return resultado;
+            return DMP.diff_prettyHtml(diffs);
         }
 
         public static string DiffClenupSemantic(string path1, string path2)
@@ -27,8 +26,7 @@ namespace Plgn_DiffMatchPatch_Object.Work
             // The cleanup rewrites the list in place, so it must run after the diff and before the
             // HTML is built.
             DMP.diff_cleanupSemantic(diffs);
-            string resultado = DMP.diff_prettyHtml(diffs);
-            return resultado;
+            return DMP.diff_prettyHtml(diffs);
         }
 
         public static string DiffClenupEfficiency(string path1, string path2, short editCost = 4)
@@ -40,8 +38,7 @@ namespace Plgn_DiffMatchPatch_Object.Work
             List<DiffMatchPatch.Diff> diffs = DiffMain(path1, path2, DMP);
 
             DMP.diff_cleanupEfficiency(diffs);
-            string resultado = DMP.diff_prettyHtml(diffs);
-            return resultado;
+            return DMP.diff_prettyHtml(diffs);
         }
 
         public static int Match(string path, string pattern, int location, int distance, float threshold)
@@ -53,16 +50,14 @@ namespace Plgn_DiffMatchPatch_Object.Work
             };
             // The whole file is read into memory; the result is a character index into that text,
             // or -1 when nothing matches.
-            int numero = DMP.match_main(File.ReadAllText(path), pattern, location);
-            return numero;
+            return DMP.match_main(File.ReadAllText(path), pattern, location);
         }
 
         public static string PatchMake(string path1, string path2)
         {
             diff_match_patch DMP = new diff_match_patch();
             List<Patch> patches = DMP.patch_make(File.ReadAllText(path1), File.ReadAllText(path2));
-            string resultado = DMP.patch_toText(patches);
-            return resultado;
+            return DMP.patch_toText(patches);
         }
 
         public static string PatchAply(string path, string patchesText)
@@ -72,8 +67,7 @@ namespace Plgn_DiffMatchPatch_Object.Work
             object[] results = DMP.patch_apply(patches, File.ReadAllText(path));
             // patch_apply returns the patched text first and then which patches applied; only the
             // text is kept, so a patch that fails to apply is not reported.
-            string resultado = (string)results[0];
-            return resultado;
+            return (string)results[0];
         }
 
         /// <summary>
@@ -85,9 +79,8 @@ namespace Plgn_DiffMatchPatch_Object.Work
             //Obtener el texto de los dos archivos
             string texto1 = File.ReadAllText(path1);
             string texto2 = File.ReadAllText(path2);
-            //Compara los textos y los guarda en la lista
-            List<DiffMatchPatch.Diff> diffs = dmp.diff_main(texto1, texto2);
-            return diffs;
+            //Compara los textos y devuelve la lista
+            return dmp.diff_main(texto1, texto2);
 
         }
     }
