@@ -1,5 +1,4 @@
 using System;
-using System.Activities;
 using Plgn_DiffMatchPatch_Object.Work;
 using XHEPluginsCommon.Attributes;
 

@@ -1,23 +1,18 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Web;
 
 namespace Plgn_DiffMatchPatch_Object
 {
     using XHE.Plugin;
     using XHEPluginsCommon.ForTests;
     using XHEPluginsCommon.Attributes;
-    using XHEPluginsCommon;
-    using System.Collections.Generic;
     using System.Collections.Specialized;
     using System.ComponentModel.Composition;
     using XHE.Plugin.Tools;
     using System.Reflection;
-    using global::Plgn_DiffMatchPatch_Object.Work;
 
     [Plugin]
     [Export(typeof(XHE.Plugin.PluginBase))]

@@ -1,9 +1,7 @@
 using System.Activities;
 using System.ComponentModel.Composition;
 
-using System.IO;
 using Plgn_DiffMatchPatch_Object;
-using Plgn_DiffMatchPatch_Object.Work;
 
 using XHEPluginsCommon.Attributes;
 using Plgn_DiffMatchPatch_Object.Properties;
